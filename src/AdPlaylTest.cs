@@ -12,13 +12,13 @@ public class AdPlaylTest : MonoBehaviour {
 	}
 	
 	void Update () {
-		availableText.text = AdPlayManager.Instance.IsAdAvailable ? "Available" : "Not Available";
+		availableText.text = VideoAds.Instance.IsAdAvailable() ? "Available" : "Not Available";
 	}
 
 	public void Button_Click() {
 		// Each finished ad calls _done, which appends its result, so the log keeps growing across
 		// clicks.
-		AdPlayManager.Instance.ShowAd(_done, true, false);
+		VideoAds.Instance.ShowAd(_done);
 	}
 
 	private void _done(AdShowResult result) {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using TouchEvent = TouchAgent.TouchEvent;
 
 /// <summary>
 /// Forwards drag begin, move and end as Touched, Moved and Detouched with the screen position. A

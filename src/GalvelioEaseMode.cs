@@ -1,0 +1,4 @@
+public enum GalvelioEaseMode {
+	Linear,
+	CubicOut,
+}

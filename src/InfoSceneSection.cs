@@ -1,0 +1,6 @@
+public enum InfoSceneSection {
+	Default = 0,
+	Avatar,
+	Username,
+	Email,
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// The order of MessageBox.messages.
+/// </summary>
+public enum Messages {
+	ItemIsNotAvailableNow,
+	BuyConfirm,
+	LoginDone,
+	EmailRegistered,
+	EmailUpdated,
+	DuplicateEmail,
+	EmailRegisterationFailed,
+	GoToAvatarConfirm,
+	DiscardChanges,
+}

@@ -1,0 +1,5 @@
+public enum StoreSlotState {
+	Normal,
+	Selected,
+	Locked,
+}
