@@ -29,8 +29,9 @@ public class BackgroundEqualLayer : BackgroundLayer
             if (items[i].localPosition.x > maxX)
                 maxX = items[i].localPosition.x;
         }
-        // Span between outermost x positions, e.g. 0, 10, 20 gives 20.
-        width = maxX - minX;
+        // Span between outermost x positions plus the spacing that Arrange keeps, e.g. 0, 10, 20
+        // gives 30, so a recycled item lands one spacing after the last.
+        width = maxX - minX + (items[1].localPosition.x - items[0].localPosition.x);
     }
     void Update()
     {

@@ -51,7 +51,7 @@ public class EmailTextBoxWindow : MonoBehaviour{
 			return;
 		}
 
-		if (Information.Instance.HasEmail || !Information.Instance.EmailConfirmed) {
+		if (!Information.Instance.HasEmail || !Information.Instance.EmailConfirmed) {
 			Debug.Log ("register");
 			Information.Instance.Email = emailFieldReg.text;
 			// Local credentials are stored and EmailConfirmed is cleared before the server call.
