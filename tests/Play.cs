@@ -13,11 +13,13 @@ using Xunit;
 public static class Play {
 	public static string DataPath;
 
-	public static void Boot() {
+	/// <summary>Starts the game at MainMenu; setup runs first, as the saved state of a player.</summary>
+	public static void Boot(Action setup = null) {
 		Host.Reset();
 		DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
 		GameScenes.Register();
+		if (setup != null) setup();
 		Load("Game");
 		Host.Frame();
 	}
@@ -33,6 +35,15 @@ public static class Play {
 
 	public static void Wait(float seconds) {
 		for (float t = 0; t < seconds; t += 0.05f) Host.Frame(0.05f);
+	}
+
+	/// <summary>What the code prints to the console while it runs.</summary>
+	public static string Output(Action action) {
+		TextWriter console = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try { action(); } finally { Console.SetOut(console); }
+		return output.ToString();
 	}
 
 	/// <summary>The live component of that type, on an active object or not.</summary>
