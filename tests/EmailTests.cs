@@ -54,4 +54,75 @@ public class EmailTests {
 		Assert.False(UI.Instance.messageBox.IsActive);
 		Assert.False(window.myGameObject.activeSelf);
 	}
+
+	[Fact]
+	public void EachBadEmailOrPasswordShowsItsErrorAndCallsNoServer() {
+		EmailTextBoxWindow window = OpenEmailPage();
+		string[] emails = { "", "1a@b.cd", "a b@c.d", "ab.cd", "a.b@cd", "a@b@c.d" };
+		int[] errors = { 0, 1, 2, 3, 4, 2 };
+		for (int i = 0; i < emails.Length; i++) {
+			Register(window, emails[i], "pw");
+			Assert.Equal(window.errors[errors[i]].Replace("*", "داداش"), window.errorTextReg.text);
+		}
+		Register(window, "a@b.cd", "");
+		Assert.Equal("رمز رو بنویس داداش", window.errorTextReg.text);
+		window.emailFieldReg.text = "a@b.cd";
+		window.passwordFieldReg.text = "pw";
+		window.repeatPasswordFieldReg.text = "pw2";
+		window.RegisterButton_Click();
+		Assert.Equal("رمزها یکی نیستن داداش", window.errorTextReg.text);
+		Assert.False(Information.Instance.HasEmail);
+	}
+
+	[Fact]
+	public void RegisteringAskTheServerAndReportsSuccessDuplicatesAndFailures() {
+		EmailTextBoxWindow window = OpenEmailPage();
+		MessageBox box = UI.Instance.messageBox;
+		string taken = NewEmail("b.cd");
+		Leaderboard.Instance.RegisterUser(taken, "x", () => { }, e => { });
+
+		Register(window, taken, "pw");
+		Assert.Equal(box.messages[(int)Messages.DuplicateEmail].Replace("*", "داداش"), box.messageText.text);
+		Assert.False(Information.Instance.EmailConfirmed);
+		Assert.Equal(taken, Information.Instance.Email);
+		Assert.False(UI.Instance.lockOverlay.activeSelf);
+
+		string mine = NewEmail("b.cd");
+		Register(window, mine, "pw");
+		Assert.Equal(box.messages[(int)Messages.EmailRegistered].Replace("*", "داداش"), box.messageText.text);
+		Assert.True(Information.Instance.EmailConfirmed);
+		Assert.True(CanLogin(mine, "pw"));
+
+		Information.Instance.Email = NewEmail("gone.cd");
+		Register(window, NewEmail("b.cd"), "pw");
+		Assert.Equal(box.messages[(int)Messages.EmailRegisterationFailed].Replace("*", "داداش"), box.messageText.text);
+		Assert.False(Information.Instance.EmailConfirmed);
+	}
+
+	[Fact]
+	public void ALoginOpensTheAvatarPageAndAFailedOneShowsTheError() {
+		EmailTextBoxWindow window = OpenEmailPage();
+		string email = NewEmail("b.cd");
+		Leaderboard.Instance.RegisterUser(email, "pw", () => { }, e => { });
+		window.LoginPanelButton_Click();
+		Assert.True(window.loginPanel.activeSelf);
+		window.emailFieldLog.text = email;
+		window.passwordFieldLog.text = "";
+		window.LoginButton_Click();
+		Assert.Equal("رمز رو بنویس داداش", window.errorTextLog.text);
+
+		window.passwordFieldLog.text = "wrong";
+		window.LoginButton_Click();
+		Assert.Equal("ایمیل یا رمز اشتباهه داداش", window.errorTextLog.text);
+		Assert.False(Information.Instance.EmailConfirmed);
+		Assert.False(UI.Instance.lockOverlay.activeSelf);
+
+		window.passwordFieldLog.text = "pw";
+		window.LoginButton_Click();
+		Assert.True(Information.Instance.EmailConfirmed);
+		Assert.Equal("خوش اومدی Sara", UI.Instance.messageBox.messageText.text);
+		UI.Instance.messageBox.OKButton_Click();
+		Play.Frames(2);
+		Assert.Equal(InfoSceneSection.Avatar, Play.Find<AvatarSceneWindowsController>().CurrentPage);
+	}
 }
