@@ -40,15 +40,6 @@ namespace UnityEngine {
 			GameObject go = target as GameObject ?? ((Component)target).gameObject;
 			go.transform.Root.gameObject.kept = true;
 		}
-		public static T FindObjectOfType<T>() where T : Object {
-			foreach (GameObject go in Host.objects)
-				if (go.activeInHierarchy) {
-					T found = go.GetComponent<T>();
-					if (found is not null) return found;
-				}
-			return null;
-		}
-
 		// Unity's null: a destroyed object equals null.
 		public static bool operator ==(Object a, Object b) {
 			bool aNull = a is null || a.destroyed, bNull = b is null || b.destroyed;
