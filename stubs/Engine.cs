@@ -22,12 +22,11 @@ namespace UnityEngine {
 				}
 			}
 			copy.name = source.name + "(Clone)";
-			if (Host.loading == null) copy.AwakeTree();
+			if (Host.loading == null) Host.Wake(copy.Tree());
 			return (T)map[original];
 		}
 		public static void Destroy(Object obj) {
-			GameObject go = obj as GameObject;
-			if (go is null) { ((Component)obj).Kill(); return; }
+			GameObject go = (GameObject)obj;
 			if (go.activeInHierarchy) go.ChangeActive(false);
 			foreach (GameObject child in go.Tree()) {
 				child.destroyed = true;
@@ -106,12 +105,6 @@ namespace UnityEngine {
 			}
 		}
 
-		internal void AwakeTree() {
-			foreach (GameObject go in Tree())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray()) c.Wake();
-		}
-
 		internal List<GameObject> Tree(bool activeOnly = false) {
 			var list = new List<GameObject> { this };
 			for (int i = 0; i < list.Count; i++)
@@ -160,11 +153,6 @@ namespace UnityEngine {
 
 		internal virtual void Wake() { }
 		internal virtual Component Copy() { return (Component)MemberwiseClone(); }
-		internal void Kill() {
-			if (this is Behaviour b && b.enabled) b.enabled = false;
-			destroyed = true;
-			_gameObject.components.Remove(this);
-		}
 	}
 
 	public class Behaviour : Component {
@@ -345,7 +333,12 @@ public static class Host {
 		activeScene = name;
 		var built = loading;
 		loading = null;
-		foreach (var go in built)
+		Wake(built);
+	}
+
+	/// <summary>Awake and OnEnable for the components of the given objects that are active.</summary>
+	internal static void Wake(IEnumerable<UnityEngine.GameObject> gameObjects) {
+		foreach (var go in gameObjects)
 			if (go.activeInHierarchy)
 				foreach (var c in go.components.ToArray()) c.Wake();
 	}
