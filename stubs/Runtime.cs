@@ -130,10 +130,11 @@ namespace UnityEngine {
 		/// <summary>With a zero direction: every live collider on the masked layers that holds the origin.</summary>
 		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask) {
 			var hits = new List<RaycastHit2D>();
-			foreach (GameObject go in Host.Objects)
-				if (go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0)
-					foreach (Collider2D c in new[] { go.GetComponent<Collider2D>() })
-						if (c is not null && c.enabled && c.Holds(origin)) hits.Add(new RaycastHit2D { collider = c });
+			foreach (GameObject go in Host.Objects) {
+				Collider2D c = go.GetComponent<Collider2D>();
+				if (c is not null && go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0 && c.enabled && c.Holds(origin))
+					hits.Add(new RaycastHit2D { collider = c });
+			}
 			return hits.ToArray();
 		}
 	}
