@@ -1,7 +1,10 @@
 // A stand-in for the Unity engine: time, input, platform, storage, logging, rendering and physics.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
 using BigGustave;
 
 namespace UnityEngine {
@@ -52,16 +55,39 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	/// <summary>
+	/// Kept in one file under Application.persistentDataPath, read on first use and written on each
+	/// change: every value as its type and its text.
+	/// </summary>
 	public static class PlayerPrefs {
-		private static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static void DeleteAll() { prefs.Clear(); }
+		private static Dictionary<string, object> prefs;
+		private static string file;
+		private static Dictionary<string, object> Prefs {
+			get {
+				if (prefs is null) {
+					file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+					prefs = new Dictionary<string, object>();
+					if (File.Exists(file))
+						foreach (var p in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(file)))
+							prefs[p.Key] = p.Value[0] == "int" ? int.Parse(p.Value[1], CultureInfo.InvariantCulture)
+								: p.Value[0] == "float" ? float.Parse(p.Value[1], CultureInfo.InvariantCulture) : p.Value[1];
+				}
+				return prefs;
+			}
+		}
+		private static void Save() {
+			File.WriteAllText(file, JsonSerializer.Serialize(prefs.ToDictionary(p => p.Key, p => new[] {
+				p.Value is int ? "int" : p.Value is float ? "float" : "string", Convert.ToString(p.Value, CultureInfo.InvariantCulture) })));
+		}
+		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
+		public static int GetInt(string key, int defaultValue = 0) { return Prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static float GetFloat(string key, float defaultValue = 0) { return Prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
+		public static string GetString(string key, string defaultValue = "") { return Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+		public static void SetInt(string key, int value) { Prefs[key] = value; Save(); }
+		public static void SetFloat(string key, float value) { Prefs[key] = value; Save(); }
+		public static void SetString(string key, string value) { Prefs[key] = value; Save(); }
+		/// <summary>Empties the file; the next use reads the file of the data folder then set.</summary>
+		public static void DeleteAll() { Prefs.Clear(); Save(); prefs = null; }
 	}
 
 	public static class Debug {
