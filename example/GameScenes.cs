@@ -250,7 +250,20 @@ public static class GameScenes {
 	};
 
 	static void Avatar() {
+		// Built first, so that its Start runs before the controller's.
+		SelectGenderSection form = Add<SelectGenderSection>("SelectGenderSection");
+		form.myGameObject = form.gameObject;
+		form.closeButtonGameObject = Obj("CloseButton", form.transform);
+		form.maleSelected = Picture("MaleSelected", form.transform);
+		form.femaleSelected = Picture("FemaleSelected", form.transform);
+		form.persianInputField = Add<PersianInputField>("UsernameField", form.transform);
+		form.persianInputField.onValueChanged += form.Username_Changed;
+		form.errorGameObject = Obj("Error", form.transform);
+		form.errorText = Label("ErrorText", form.errorGameObject.transform, "* اسمت رو درست بنویس");
+		form.errorMessages = new[] { "* اسمت رو بنویس", "* اسمت خیلی بلنده" };
+
 		AvatarSceneWindowsController windows = Add<AvatarSceneWindowsController>("AvatarSceneWindowsController");
+		form.transform.parent = windows.transform;
 		windows.mainPageGameObject = Obj("MainPage", windows.transform);
 		windows.faceSprite = Picture("FaceSprite", windows.mainPageGameObject.transform);
 		windows.registerEmailText = Label("RegisterEmailText", windows.mainPageGameObject.transform);
@@ -292,16 +305,6 @@ public static class GameScenes {
 		gender.smallNormal = Blank("SmallNormal", Color.white, 2, 2);
 		editor.genderBox = gender;
 		windows.editAvatarSection = editor;
-
-		SelectGenderSection form = Add<SelectGenderSection>("SelectGenderSection", windows.transform);
-		form.myGameObject = form.gameObject;
-		form.closeButtonGameObject = Obj("CloseButton", form.transform);
-		form.maleSelected = Picture("MaleSelected", form.transform);
-		form.femaleSelected = Picture("FemaleSelected", form.transform);
-		form.persianInputField = Add<PersianInputField>("UsernameField", form.transform);
-		form.errorGameObject = Obj("Error", form.transform);
-		form.errorText = Label("ErrorText", form.errorGameObject.transform, "* اسمت رو درست بنویس");
-		form.errorMessages = new[] { "* اسمت رو بنویس", "* اسمت خیلی بلنده" };
 		windows.selectGender = form;
 	}
 

@@ -46,7 +46,12 @@ public class FormTests {
 	public void ClosingWithChangesAsksToDiscardThem() {
 		SelectGenderSection form = OpenForm();
 		AvatarSceneWindowsController page = Play.Find<AvatarSceneWindowsController>();
-		form.Username_Changed();
+		form.CloseButton_Click();
+		Assert.False(UI.Instance.messageBox.IsActive);
+		Assert.Equal(InfoSceneSection.Default, page.CurrentPage);
+
+		page.UsernameButton_Click();
+		form.persianInputField.text = "Reza";
 		form.CloseButton_Click();
 		Assert.True(UI.Instance.messageBox.IsActive);
 		UI.Instance.messageBox.NoButton_Click();
@@ -55,11 +60,6 @@ public class FormTests {
 		form.CloseButton_Click();
 		UI.Instance.messageBox.YesButton_Click();
 		Assert.False(form.myGameObject.activeSelf);
-		Assert.Equal(InfoSceneSection.Default, page.CurrentPage);
-
-		page.UsernameButton_Click();
-		form.CloseButton_Click();
-		Assert.False(UI.Instance.messageBox.IsActive);
 		Assert.Equal(InfoSceneSection.Default, page.CurrentPage);
 	}
 
