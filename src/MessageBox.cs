@@ -37,7 +37,7 @@ public class MessageBox : MonoBehaviour {
 		this.onNo = onNo;
 	}
 	private void _Show(Messages message, string[] args, bool isQuestion) {
-		messageText.text = string.Format(messages[(int)message], args).Replace("*", Information.Instance.BroSisText);
+		messageText.text = string.Format(messages[(int)message].Replace("*", Information.Instance.BroSisText), args);
 		okButtonGameObject.SetActive(!isQuestion);
 		yesButtonGameObject.SetActive(isQuestion);
 		noButtonGameObject.SetActive(isQuestion);

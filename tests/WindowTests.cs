@@ -144,6 +144,8 @@ public class WindowTests {
 		Assert.False(box.yesButtonGameObject.activeSelf);
 		box.OKButton_Click();
 		Assert.True(done);
+		box.ShowMessage(Messages.LoginDone, null, new[] { "Ali*" });
+		Assert.Equal("خوش اومدی Ali*", box.messageText.text);
 
 		string answer = "";
 		box.Ask(Messages.DiscardChanges, () => answer = "yes", () => answer = "no");
