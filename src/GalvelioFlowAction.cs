@@ -3,7 +3,8 @@ using System.Collections;
 
 namespace Galvelio.Tween {
 	/// <summary>
-	/// A tween: _Flow runs from 0 to 1 over Duration, and each Update hands it to _implUpdate.
+	/// A tween: once played, _Flow runs from 0 to 1 over Duration, and each Update hands it to
+	/// _implUpdate. Until then, and after it ends, it leaves its transform alone.
 	/// </summary>
 	public abstract class GalvelioFlowAction : MonoBehaviour {
 		public float Duration = 1;
@@ -11,12 +12,16 @@ namespace Galvelio.Tween {
 
 		protected float _Flow;
 		private float time;
+		private bool isPlaying;
 
 		protected abstract void _implUpdate();
 		protected abstract void _implResetParams();
 		protected abstract void _implResetParams(Hashtable data);
 
-		private void Start () {
+		/// <summary>
+		/// From the current transform toward the target already set on the tween.
+		/// </summary>
+		public void Play() {
 			_implResetParams();
 			_Restart();
 		}
@@ -28,14 +33,15 @@ namespace Galvelio.Tween {
 		private void _Restart() {
 			time = 0;
 			_Flow = 0;
-			enabled = true;
+			isPlaying = enabled = true;
 		}
 
 		private void Update () {
+			if (!isPlaying) { return; }
 			time += Time.deltaTime;
 			_Flow = Mathf.Clamp01(time / Duration);
 			_implUpdate();
-			if (_Flow >= 1) { enabled = false; }
+			if (_Flow >= 1) { isPlaying = enabled = false; }
 		}
 	}
 }

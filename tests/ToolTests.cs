@@ -65,6 +65,8 @@ public class ToolTests {
 	[Fact]
 	public void RotateToTurnsTheShortestWay() {
 		RotateTo rotate = Tween<RotateTo>(350);
+		Host.Frame(0.5f);
+		Assert.Equal(350, rotate.transform.localRotation.eulerAngles.z, 3);
 		rotate.Play(new Hashtable { { RotateTo.KeyTargetAngle, 10f } });
 		Host.Frame(0.5f);
 		Assert.Equal(0, rotate.transform.localRotation.eulerAngles.z, 3);
@@ -73,7 +75,8 @@ public class ToolTests {
 		Assert.False(rotate.enabled);
 
 		rotate.transform.localRotation = Quaternion.Euler(0, 0, 0);
-		rotate.Play(new Hashtable { { RotateTo.KeyTargetAngle, 270f } });
+		rotate.TargetAngle = 270;
+		rotate.Play();
 		Host.Frame(0.5f);
 		Assert.Equal(315, rotate.transform.localRotation.eulerAngles.z, 3);
 	}
