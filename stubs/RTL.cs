@@ -9,7 +9,8 @@ namespace RTLService {
 
 		/// <summary>
 		/// Wraps the text at spaces into lines of at most lineLength characters, reverses each
-		/// line's characters (runs of digits keep their order) and writes the digits in the format.
+		/// line's characters (a number, with a ',' or '.' between its digits, keeps its order) and
+		/// writes the digits in the format.
 		/// </summary>
 		public static string GetText(string text, NumberFormat numberFormat, bool option, int lineLength) {
 			var lines = new List<string>();
@@ -31,7 +32,8 @@ namespace RTLService {
 			var result = new StringBuilder();
 			for (int i = line.Length - 1; i >= 0; i--) {
 				int start = i;
-				while (start > 0 && char.IsDigit(line[start - 1]) && char.IsDigit(line[i])) start--;
+				while (start > 0 && char.IsDigit(line[i]) && (char.IsDigit(line[start - 1])
+					|| start > 1 && (line[start - 1] == ',' || line[start - 1] == '.') && char.IsDigit(line[start - 2]))) start--;
 				for (int j = start; j <= i; j++) result.Append(Digit(line[j], numberFormat));
 				i = start;
 			}

@@ -98,9 +98,9 @@ public class WindowTests {
 		Play.Boot();
 		Sprite sprite = GameScenes.Blank("Info", Color.white, 2, 2);
 		ShowInfoWindow info = UI.Instance.showInfoWindow;
-		UI.Instance.ShowInfoWhenItIsConvinient(sprite, "abc", "https://example.com/a");
+		UI.Instance.ShowInfoWhenItIsConvinient(sprite, "abc 1,500.25", "https://example.com/a");
 		Assert.True(info.myGameObject.activeSelf);
-		Assert.Equal("cba", info.text.text);
+		Assert.Equal("1,500.25 cba", info.text.text);
 		Assert.Equal("OpenURL: https://example.com/a\n", Play.Output(info.Clicked));
 		info.CloseButton_Clicked();
 
