@@ -46,12 +46,12 @@ public static class Program {
 			return true;
 		case "set": {
 			string[] parts = rest.Split(' ', 2);
-			string path = parts[0];
+			string path = parts[0], value = parts.Length > 1 ? parts[1] : "";
 			int dot = path.LastIndexOf('.');
 			object target = Resolve(path.Substring(0, dot));
 			MemberInfo member = Member(target.GetType(), path.Substring(dot + 1));
-			if (member is PropertyInfo p) p.SetValue(target, Convert(parts[1], p.PropertyType));
-			else ((FieldInfo)member).SetValue(target, Convert(parts[1], ((FieldInfo)member).FieldType));
+			if (member is PropertyInfo p) p.SetValue(target, Convert(value, p.PropertyType));
+			else ((FieldInfo)member).SetValue(target, Convert(value, ((FieldInfo)member).FieldType));
 			return true;
 		}
 		case "get":
