@@ -188,8 +188,8 @@ public class BikeSceneController : MonoBehaviour {
 			// Assigning the same index reruns the setter, so the lock, background and button text
 			// reflect the new state.
 			BikeIndex = BikeIndex;
-			// After a purchase, Gameplay is loaded whatever the game version.
-			Scene.Load(Scenes.Gameplay);
+			// As on select, the race version goes to Matches.
+			Scene.Load(GameController.Instance.CurrentVersion == GameVersion.Race ? Scenes.Matches : Scenes.Gameplay);
 		}
 		else {
 			UI.Instance.moreCoinsMenu.Activate();

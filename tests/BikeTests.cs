@@ -87,7 +87,7 @@ public class BikeTests {
 	}
 
 	[Fact]
-	public void TooFewCoinsOpenTheCoinsMenuAndAFreeBikeIsNoQuest() {
+	public void TooFewCoinsOpenTheCoinsMenuAndAFreeBikeIsNoQuestAndRacesGoToMatches() {
 		BikeSceneController bikes = OpenBikes(1000);
 		bikes.NextButton_Click();
 		bikes.SelectButton_Click();
@@ -99,9 +99,12 @@ public class BikeTests {
 		Assert.Equal(Scenes.Bike, Scene.CurrentScene);
 
 		StoreDB.Instance.bikes[1].price = 0;
+		GameController.Instance.CurrentVersion = GameVersion.Race;
 		bikes.SelectButton_Click();
 		UI.Instance.messageBox.YesButton_Click();
 		Assert.Equal(StoreSlotState.Selected, StoreDB.Instance.bikes[1].state);
 		Assert.Equal(0, PlayerPrefs.GetInt("StorePurchases"));
+		Play.Frames();
+		Assert.Equal(Scenes.Matches, Scene.CurrentScene);
 	}
 }
