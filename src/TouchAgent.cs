@@ -506,12 +506,14 @@ public class TouchAgent : MonoBehaviour
         // CamSpacePos has to be computed before the collider callbacks, because their raycasts
         // start from it.
         Trackers[tracker_index].CamSpacePos = TouchingCamera.ScreenToWorldPoint(Trackers[tracker_index].AbsolutePos);
+        FingerTracker released = Trackers[tracker_index];
         MakeCollider2DTouchCallbacks(tracker_index, e);
         if (OnTouchEvent != null)
         {
             // The handler gets a ref to the array element, so changes it makes to the tracker
-            // persist in Trackers.
-            OnTouchEvent(ref Trackers[tracker_index], e);
+            // persist in Trackers. KillTracker has freed the tracker on Detouched, so that
+            // handler gets it as it was before, with its touch ID and colliders.
+            OnTouchEvent(ref e == TouchEvent.Detouched ? ref released : ref Trackers[tracker_index], e);
         }
     }
 

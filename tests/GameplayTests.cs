@@ -96,7 +96,7 @@ public class GameplayTests {
 		Assert.Equal(new[] { "B Entered", "A Exited", "Moved 0" }, Frame(events));
 		Host.MouseHeld = true;
 		Assert.Equal(new[] { "B Moved", "Moved 0" }, Frame(events));
-		Assert.Equal(new[] { "B Detouched", "Detouched -1" }, Frame(events));
+		Assert.Equal(new[] { "B Detouched", "Detouched 0" }, Frame(events));
 		Assert.Empty(Frame(events));
 	}
 
@@ -113,7 +113,7 @@ public class GameplayTests {
 			Assert.Equal(new[] { "A Touched", "Touched 0", "A Touched", "Touched 1", "A Touched", "Touched 2", "A Touched", "Touched 3" }, Frame(events));
 			five[1].deltaPosition = new Vector2(3, 0);
 			Host.Touches = five.Take(2).ToArray();
-			Assert.Equal(new[] { "A Stationary", "Stationary 0", "A Moved", "Moved 1", "A Detouched", "Detouched -1", "A Detouched", "Detouched -1" }, Frame(events));
+			Assert.Equal(new[] { "A Stationary", "Stationary 0", "A Moved", "Moved 1", "A Detouched", "Detouched 3", "A Detouched", "Detouched 2" }, Frame(events));
 			Frame(events);
 
 			agent.TurnLayerOff(3);
