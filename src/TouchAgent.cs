@@ -56,7 +56,7 @@ public class TouchAgent : MonoBehaviour
     /// </summary>
     private List<HandleCollider2DTouchEvent> Collider2DHandlers = new List<HandleCollider2DTouchEvent>();
     /// <summary>
-    /// Mouse position when the mouse button was pressed (used for touch simulation with the mouse)
+    /// Mouse position of the last frame the mouse button was held, set when it is pressed (used for touch simulation with the mouse)
     /// </summary>
     private Vector3 _LastMouseSimPos = Vector3.zero;
 
@@ -486,9 +486,9 @@ public class TouchAgent : MonoBehaviour
     /// <param name="trackers_id"><see cref="TouchAgent.FingerTracker"/> to setup</param>
     private void MakeTrackerAliveFromMouse(int trackers_id)
     {
-        // The delta is relative to _LastMouseSimPos, which is set only on button down. After the
-        // mouse moves, it stays non-zero even while the mouse is held still.
+        // The delta is relative to the mouse position of the last frame, as a touch's is.
         Trackers[trackers_id].DeltaPos = Input.mousePosition - _LastMouseSimPos;
+        _LastMouseSimPos = Input.mousePosition;
         Trackers[trackers_id].DeltaTime = Time.deltaTime;
         // Mouse simulation has no tap counting, so it always reports a single tap.
         Trackers[trackers_id].TapCount = 1;
@@ -602,8 +602,7 @@ public class TouchAgent : MonoBehaviour
         // update mouse if not on touch platform or just running in editor (editor verson is definetly a touch version, but more convenient to use mouse here ;P)
         if (Application.isEditor || !isTouchPlatform())
         {
-            // The press position is saved before the simulation runs. This makes the mouse delta
-            // measured from where the button went down, not from the previous frame.
+            // The press position is saved before the simulation runs, so the first delta is zero.
             if (Input.GetMouseButtonDown(0))
             {
                 _LastMouseSimPos = Input.mousePosition;

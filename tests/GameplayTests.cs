@@ -95,7 +95,7 @@ public class GameplayTests {
 		Host.MousePosition = new Vector3(784, 360, 0);
 		Assert.Equal(new[] { "B Entered", "A Exited", "Moved 0" }, Frame(events));
 		Host.MouseHeld = true;
-		Assert.Equal(new[] { "B Moved", "Moved 0" }, Frame(events));
+		Assert.Equal(new[] { "B Stationary", "Stationary 0" }, Frame(events));
 		Assert.Equal(new[] { "B Detouched", "Detouched 0" }, Frame(events));
 		Assert.Empty(Frame(events));
 	}
