@@ -28,11 +28,12 @@ public class BlackScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only one doneMethod is stored. A later Activate or Deactivate replaces it, so an earlier
-	/// pending wait calls the newer callback.
+	/// The callback is taken when the wait starts, so each wait calls its own Activate's or
+	/// Deactivate's, though a later call replaces doneMethod.
 	/// </summary>
 	private IEnumerator CallDoneMethodAfter(float wait) {
+		GameController.generalDelegate done = doneMethod;
 		yield return new WaitForSeconds(wait);
-		if (doneMethod != null) {  doneMethod(); }
+		if (done != null) {  done(); }
 	}
 }

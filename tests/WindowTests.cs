@@ -160,7 +160,7 @@ public class WindowTests {
 	}
 
 	[Fact]
-	public void TheBlackScreenCallsTheLatestCallbackAfterEachWait() {
+	public void TheBlackScreenCallsEachCallbackOnceAfterItsOwnWait() {
 		Play.Boot();
 		BlackScreen black = UI.Instance.blackScreen;
 		int first = 0, second = 0;
@@ -172,10 +172,11 @@ public class WindowTests {
 		Assert.False(black.myAnimator.GetBool("on"));
 		Assert.False(black.mascots.activeSelf);
 		Play.Wait(0.3f);
-		Assert.Equal(1, second);
+		Assert.Equal(1, first);
+		Assert.Equal(0, second);
 		Play.Wait(0.3f);
-		Assert.Equal(2, second);
-		Assert.Equal(0, first);
+		Assert.Equal(1, second);
+		Assert.Equal(1, first);
 	}
 
 	[Fact]
