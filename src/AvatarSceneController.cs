@@ -194,6 +194,7 @@ public class AvatarSceneController : MonoBehaviour {
 		texture.Apply ();
 
 		SaveTextureToFile (texture, "Avatar_Mixed.png");
+		Destroy (texture);
 	}
 
 	/// <summary>

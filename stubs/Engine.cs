@@ -26,7 +26,8 @@ namespace UnityEngine {
 			return (T)map[original];
 		}
 		public static void Destroy(Object obj) {
-			GameObject go = (GameObject)obj;
+			GameObject go = obj as GameObject;
+			if (go is null) { obj.destroyed = true; return; }
 			if (go.activeInHierarchy) go.ChangeActive(false);
 			foreach (GameObject child in go.Tree()) {
 				child.destroyed = true;
