@@ -683,8 +683,8 @@ public class TouchAgent : MonoBehaviour
     /// <param name="l">Number of the layer</param>
     public void TurnLayerOff(int l)
     {
-        // l & 0x1f keeps the shift in the 0 to 31 range. For example, l = 33 clears bit 1.
-        Culling = Culling & ~(1 << (l & 0x1f));
+        // The shift count is taken modulo 32, so l = 33 clears bit 1.
+        Culling = Culling & ~(1 << l);
     }
 
     /// <summary>
@@ -694,7 +694,7 @@ public class TouchAgent : MonoBehaviour
     /// <param name="l">Number of the layer</param>
     public void TurnLayerOn(int l)
     {
-        Culling = Culling | (1 << (l & 0x1f));
+        Culling = Culling | (1 << l);
     }
 
     /// <summary>
