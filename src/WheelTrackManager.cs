@@ -23,7 +23,7 @@ public class WheelTrackManager : MonoBehaviour {
             }
             else
             {
-                wheeltracks[i] = (Instantiate(wheelTrackPrefab) as GameObject).transform;
+                wheeltracks[i] = Instantiate(wheelTrackPrefab).transform;
                 wheeltracks[i].name = sampleTransform.name + i;
                 wheeltracks[i].parent = poolTransform;
                 wheeltracks[i].localPosition = Vector3.zero;
