@@ -34,8 +34,8 @@ public class LoadingMascot : MonoBehaviour {
 		time += Time.deltaTime;
 		flow = time / duration;
 
-		prev = _GetPreviousIdnex();
-		next = _GetNextIdnex();
+		prev = _GetPreviousIndex();
+		next = _GetNextIndex();
 
 
 		if (time >= duration) {
@@ -49,12 +49,12 @@ public class LoadingMascot : MonoBehaviour {
 			images[index].color = Color.Lerp(allColor, oneColor, flow);
 		}
 	}
-	private int _GetPreviousIdnex() {
+	private int _GetPreviousIndex() {
 		int result = index - 1;
 		if (result < 0) { result = images.Length - 1; }
 		return result;
 	}
-	private int _GetNextIdnex() {
+	private int _GetNextIndex() {
 		int result = index + 1;
 		if (result >= images.Length) { result = 0; }
 		return result;
