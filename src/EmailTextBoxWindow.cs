@@ -33,7 +33,7 @@ public class EmailTextBoxWindow : MonoBehaviour{
 		EmailValidationState validation = Validate (emailFieldReg.text);
 		// OK must equal 0. Each other state maps to errors[state - 1], so errors must follow the
 		// enum order after OK.
-		if (validation != 0) {
+		if (validation != EmailValidationState.OK) {
 			// A "*" in a message is replaced by BroSisText.
 			errorTextReg.text = errors [(int)validation - 1].Replace ("*", Information.Instance.BroSisText);
 			return;
@@ -97,7 +97,7 @@ public class EmailTextBoxWindow : MonoBehaviour{
 
 	public void LoginButton_Click() {
 		EmailValidationState validation = Validate (emailFieldLog.text);
-		if (validation != 0) {
+		if (validation != EmailValidationState.OK) {
 			errorTextLog.text = errors [(int)validation - 1].Replace ("*", Information.Instance.BroSisText);
 			return;
 		}
@@ -246,10 +246,8 @@ public class EmailTextBoxWindow : MonoBehaviour{
 	/// starts on the switch panel.
 	/// </summary>
 	public void Activate() {
-		string email = Information.Instance.Email;
-		emailFieldLog.text = emailFieldReg.text = email;
-		string pass = string.Empty;
-		passwordFieldLog.text = passwordFieldReg.text = repeatPasswordFieldReg.text = pass;
+		emailFieldLog.text = emailFieldReg.text = Information.Instance.Email;
+		passwordFieldLog.text = passwordFieldReg.text = repeatPasswordFieldReg.text = string.Empty;
 		errorTextReg.text = errorTextLog.text = string.Empty;
 
 		switchPanel.SetActive (true);
