@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Galvelio.Tween;
 
-public class Shake : Galvelio.Tween.GalvelioFlowAction
+public class Shake : GalvelioFlowAction
 {
 	/// <summary>
 	/// These are shake settings; the update and reset steps leave the transform unchanged.
@@ -22,7 +22,7 @@ public class Shake : Galvelio.Tween.GalvelioFlowAction
 		
 	}
 	
-	protected override void _implResetParams (System.Collections.Hashtable data)
+	protected override void _implResetParams (Hashtable data)
 	{
 		
 	}
